@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class MainMenuLogoCircleMove : MonoBehaviour
+{
+
+    private int rotate_speed = 80;
+    private int interval = 3;
+
+    private void Update()
+    {
+        // Every third frame starts another rotate tween of -1 on z with back easing.
+        if (Time.frameCount % interval == 0)
+        {
+            EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.pingPong));
+        }
+    }
+}
