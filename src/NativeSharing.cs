@@ -159,6 +159,7 @@ public class NativeSharing : MonoBehaviour
         {
             yield return new WaitForSeconds(.05f);
         }
+        new NativeShare().AddFile(screenShotPath).SetText(text).Share();
     }
 
     /// <summary>

@@ -483,6 +483,7 @@ public class UIManager : MonoBehaviour {
 
     public void nullLevelTextUI()
     {
+        SubLevel_text.text = string.Empty;
     }
 
     public void UpdateGamePlayData()
