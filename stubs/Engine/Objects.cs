@@ -183,6 +183,11 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
         public bool activeInHierarchy
         {
             get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
