@@ -88,7 +88,10 @@ public class JobTests : GameTest
         Play();
         GameObject next = LevelCreationManager.instance.level_list[1];
         PlayerManager firstSnake = PlayerManager.instance;
-        ClearSubLevel();
+        Do("hold 3", "pass");
+        Assert.Equal("", UIManager.instance.SubLevel_text.text);
+        Assert.True(Levels.instance.mainCircle.transform.localScale.x > 1f);
+        Do("wait 4");
         Assert.Same(next, LevelCreationManager.instance.level_list[0]);
         Assert.Equal(2, GameObject.Find("WorldLevelPatterns").transform.childCount);
         Assert.NotSame(firstSnake, PlayerManager.instance);

@@ -18,11 +18,6 @@ namespace UnityEngine
             return (Vector2)Vector3.Lerp(a, b, t);
         }
 
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
         public static implicit operator Vector3(Vector2 v)
         {
             return new Vector3(v.x, v.y, 0f);
@@ -31,11 +26,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.00}, {1:0.00})", x, y);
         }
     }
 
@@ -131,11 +121,6 @@ namespace UnityEngine
         public static Vector3 operator /(Vector3 a, float d)
         {
             return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
         }
     }
 
@@ -247,11 +232,6 @@ namespace UnityEngine
         {
             get { return new Color(1f, 0.92f, 0.016f); }
         }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", r, g, b, a);
-        }
     }
 
     public struct Color32
@@ -330,12 +310,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        static readonly System.Random generator = new System.Random();
 
         /// <summary>
         /// The maximum is excluded; an empty range gives the minimum.
