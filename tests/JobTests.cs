@@ -128,7 +128,7 @@ public class JobTests : GameTest
         Launch();
         Play();
         Do("pass", "offline", "hold 0.3", "hit");
-        Assert.True(Shown("RedLayer"));
+        Assert.True(Shown("RedLayer") && Shown("BallParticles(Clone)"));
         Do("wait 2");
         Assert.True(Shown("GameOverCanvas"));
         Assert.Equal("5", UIManager.instance.currentScore_text.text);
