@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<(Object target, double time)> destroyQueue = new List<(Object, double)>();
         internal static readonly List<Action> endOfFrame = new List<Action>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        // While set, new objects don't wake: a scene or a clone is still being put together.
         internal static bool loading;
         internal static double time;
         static string pendingScene;
