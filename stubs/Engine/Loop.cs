@@ -55,17 +55,17 @@ namespace UnityEngine
             time += Time.deltaTime;
             Input.NextFrame();
             MonoBehaviour[] running = behaviours.ToArray();
-            foreach (MonoBehaviour behaviour in running.Where(Runs).ToArray())
+            foreach (MonoBehaviour behaviour in running)
             {
-                if (!behaviour.started)
+                if (Runs(behaviour) && !behaviour.started)
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start", null);
                 }
             }
-            foreach (MonoBehaviour behaviour in running.Where(b => b.started && Runs(b)).ToArray())
+            foreach (MonoBehaviour behaviour in running)
             {
-                if (Runs(behaviour))
+                if (behaviour.started && Runs(behaviour))
                 {
                     Call(behaviour, "Update", null);
                 }
@@ -146,11 +146,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in root.components.OfType<MonoBehaviour>().ToArray())
             {
-                if (!behaviour.awoken && !behaviour.destroyed)
-                {
-                    behaviour.awoken = true;
-                    Call(behaviour, "Awake", null);
-                }
+                Awaken(behaviour);
             }
             foreach (Transform child in root.transform.children.ToArray())
             {
@@ -254,11 +250,16 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
-                if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy)
-                {
-                    behaviour.awoken = true;
-                    Call(behaviour, "Awake", null);
-                }
+                Awaken(behaviour);
+            }
+        }
+
+        static void Awaken(MonoBehaviour behaviour)
+        {
+            if (!behaviour.awoken && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
+            {
+                behaviour.awoken = true;
+                Call(behaviour, "Awake", null);
             }
         }
     }
