@@ -245,7 +245,7 @@ public class JobTests : GameTest
         Assert.Equal(new[] { "Demo0.jpeg", "Demo1.jpeg", "Demo2.jpeg" }, Directory.GetFiles(folder, "Demo*").Select(Path.GetFileName).OrderBy(n => n));
         Do("key escape");
         Assert.True(Engine.quit);
-        Assert.Single(UniLocalNotificationSample.instance.pending);
+        Assert.Equal(1, UniLocalNotificationSample.instance.pending);
         Assert.Contains("notification scheduled", Printed);
     }
 

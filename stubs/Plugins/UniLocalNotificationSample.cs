@@ -1,15 +1,11 @@
-// Stands in for the local-notification plug-in's scene component: reminders are kept and printed,
+// Stands in for the local-notification plug-in's scene component: reminders are counted and printed,
 // not handed to the phone.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UniLocalNotificationSample : MonoBehaviour
 {
     public static UniLocalNotificationSample instance;
-    public string title = "Come back!";
-    public string message = "The rings are waiting for your snake.";
-    public int delaySeconds = 86400;
-    public readonly List<string> pending = new List<string>();
+    public int pending;
 
     void Awake()
     {
@@ -18,13 +14,12 @@ public class UniLocalNotificationSample : MonoBehaviour
 
     public void Register()
     {
-        string notification = title + ": " + message + " in " + delaySeconds + " s";
-        pending.Add(notification);
-        Device.Say("notification scheduled " + notification);
+        pending++;
+        Device.Say("notification scheduled");
     }
 
     public void CancelAll()
     {
-        pending.Clear();
+        pending = 0;
     }
 }
