@@ -477,9 +477,8 @@ public class GameManager : MonoBehaviour
         
         int particle_color_no = PlayerManager.instance.snakeBlueColor.Count;
         int total_ball_to_spawn = LevelManager.instance.total_ball;
-        // color_change is zero if total_ball is below the colour count, and the next line then
-        // divides by zero.
-        int color_change = total_ball_to_spawn / particle_color_no;
+        // color_change is at least 1, so a level with fewer balls than colours still divides.
+        int color_change = Mathf.Max(1, total_ball_to_spawn / particle_color_no);
         int ball_divide = total_ball_to_spawn / color_change;
         int colorno = snake_current_count / ball_divide;
         if (colorno >= 6)

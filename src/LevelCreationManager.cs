@@ -70,6 +70,8 @@ public class LevelCreationManager : MonoBehaviour
             // The first pattern sits above the screen centre, at 0.65 of the viewport height and
             // 10 units in front of the camera.
             level.transform.position = mainCamera.ViewportToWorldPoint(new Vector3(0.5f, 0.65f, 10));
+            // The first NextCreateLevel measures its direction from this pattern.
+            nextLvlPos = level.transform.position;
         // Child 2 of each level prefab is needed here, since its distance from the level root sets
         // camOffset.
         camOffset = Vector3.Distance(level.transform.position, level.transform.GetChild(2).transform.position);

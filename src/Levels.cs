@@ -84,9 +84,9 @@ public class Levels : MonoBehaviour
         Color32 nextCheckPointColor = (Color32)nextCheckPointImageObj.GetComponent<Image>().color;
         while(time < duration)
         {
-            // Alpha rises by one step per frame while the loop runs for 4 seconds by time. At 60
-            // fps that is about 240 of 255 before the snap below.
-            nextCheckPointColor.a++;
+            // Alpha rises by one step per frame, up to 255, while the loop runs for 4 seconds by
+            // time. At 60 fps that is about 240 of 255 before the snap below.
+            nextCheckPointColor.a = (byte)Mathf.Clamp(nextCheckPointColor.a + 1, 0, 255);
             nextCheckPointImageObj.GetComponent<Image>().color = nextCheckPointColor;
             time += Time.deltaTime;
             yield return null;

@@ -94,6 +94,7 @@ public class NativeSharing : MonoBehaviour
         if (isGameover)
         {
             Save_Screenshot(screenshot, true);
+            Destroy(screenshot);
         }
         else
         {
@@ -108,14 +109,14 @@ public class NativeSharing : MonoBehaviour
         string path;
         if (isGameOver)
         {
-            // Name is a day-month-year_hour:minute:second timestamp, then _GameOver or _HighScore,
+            // Name is a day-month-year_hour-minute-second timestamp, then _GameOver or _HighScore,
             // then ScreenshotName. The latest path per mode is kept for Share.
-            path = Application.persistentDataPath + "/" + System.DateTime.Now.ToString("dd-MM-yyyy_HH:mm:ss") + "_GameOver" + ScreenshotName;
+            path = Application.persistentDataPath + "/" + System.DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss") + "_GameOver" + ScreenshotName;
             pathOfScreenShotGameOver = path;
         }
         else
         {
-            path = Application.persistentDataPath + "/" + System.DateTime.Now.ToString("dd-MM-yyyy_HH:mm:ss") + "_HighScore" + ScreenshotName;
+            path = Application.persistentDataPath + "/" + System.DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss") + "_HighScore" + ScreenshotName;
             pathOfScreenShot = path;
         }
 

@@ -133,7 +133,7 @@ public class JobTests : GameTest
         Assert.True(Shown("GameOverCanvas"));
         Assert.Equal("5", UIManager.instance.currentScore_text.text);
         Assert.Equal("BEST: 5", UIManager.instance.HighScore_text.text);
-        Assert.Single(Directory.GetFiles(folder, "*_GameOver*.png"));
+        Assert.DoesNotContain(':', Path.GetFileName(Assert.Single(Directory.GetFiles(folder, "*_GameOver*.png"))));
         Assert.Equal(new[] { "GameScore", "GameCurrentLevel", "GameHighScore" }, FB.loggedEvents.Skip(FB.loggedEvents.Count - 3).Select(e => e.Key));
     }
 

@@ -182,6 +182,7 @@ public class RuleTests : GameTest
     public void TheFirstNextPatternIsPlacedUpAndToTheLeft()
     {
         Launch();
+        Camera.main.orthographicSize = 6f;
         Play();
         LevelCreationManager creation = LevelCreationManager.instance;
         Transform current = creation.level_list[0].transform;
@@ -189,6 +190,7 @@ public class RuleTests : GameTest
         Assert.Equal(2, creation.direction_of_level);
         Assert.True(next.position.x < current.position.x && next.position.y > current.position.y);
         Assert.Equal(creation.targetDir.x, next.up.x, 4);
+        Assert.Equal((next.position - current.position).normalized.x, next.up.x, 4);
         Assert.Equal(3f, creation.camOffset, 4);
     }
 }
