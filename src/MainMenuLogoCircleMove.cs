@@ -11,7 +11,7 @@ public class MainMenuLogoCircleMove : MonoBehaviour
         // Every third frame starts another rotate tween of -1 on z with back easing.
         if (Time.frameCount % interval == 0)
         {
-            EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.pingPong));
+            iTween.RotateBy(gameObject, iTween.Hash("z", -1f, "speed", rotate_speed, "easeType", iTween.EaseType.easeInOutBack, "loopType", iTween.LoopType.pingPong));
         }
     }
 }

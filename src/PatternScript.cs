@@ -64,35 +64,35 @@ public class PatternScript : MonoBehaviour
         switch (pattern_random_number)
         {
             case 1:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", 1f, "speed", rotate_speed, "easeType", EGTween.EaseType.linear, "loopType", EGTween.LoopType.loop));
+                iTween.RotateBy(gameObject, iTween.Hash("z", 1f, "speed", rotate_speed, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.loop));
             break;
 
             case 2:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.linear, "loopType", EGTween.LoopType.loop));
+                iTween.RotateBy(gameObject, iTween.Hash("z", -1f, "speed", rotate_speed, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.loop));
             break;
 
             case 3:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", 1f, "speed", rotate_speed, "easeType", EGTween.EaseType.linear, "loopType", EGTween.LoopType.pingPong));
+                iTween.RotateBy(gameObject, iTween.Hash("z", 1f, "speed", rotate_speed, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             break;
 
             case 4:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.linear, "loopType", EGTween.LoopType.pingPong));
+                iTween.RotateBy(gameObject, iTween.Hash("z", -1f, "speed", rotate_speed, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
             break;
 
             case 5:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", 1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.loop));
+                iTween.RotateBy(gameObject, iTween.Hash("z", 1f, "speed", rotate_speed, "easeType", iTween.EaseType.easeInOutBack, "loopType", iTween.LoopType.loop));
             break;
 
             case 6:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.pingPong));
+                iTween.RotateBy(gameObject, iTween.Hash("z", -1f, "speed", rotate_speed, "easeType", iTween.EaseType.easeInOutBack, "loopType", iTween.LoopType.pingPong));
             break;
 
             case 7:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", -1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.loop));
+                iTween.RotateBy(gameObject, iTween.Hash("z", -1f, "speed", rotate_speed, "easeType", iTween.EaseType.easeInOutBack, "loopType", iTween.LoopType.loop));
             break;
 
             case 8:
-                EGTween.RotateBy(gameObject, EGTween.Hash("z", 1f, "speed", rotate_speed, "easeType", EGTween.EaseType.easeInOutBack, "loopType", EGTween.LoopType.pingPong));
+                iTween.RotateBy(gameObject, iTween.Hash("z", 1f, "speed", rotate_speed, "easeType", iTween.EaseType.easeInOutBack, "loopType", iTween.LoopType.pingPong));
             break;
 
         }
