@@ -222,7 +222,7 @@ public class GameManager : MonoBehaviour
 
         // The mover is parented to the first level in the list, so level_list must not be empty
         // here.
-        obj_snake_move=Instantiate(prefab_obj_snake_move, LevelCreationManager.instance.level_list[0].transform) as GameObject;
+        obj_snake_move=Instantiate(prefab_obj_snake_move, LevelCreationManager.instance.level_list[0].transform);
         GameObject pattern_manager = LevelCreationManager.instance.level_list[0].transform.GetChild(0).gameObject;
         
 
@@ -486,7 +486,7 @@ public class GameManager : MonoBehaviour
             colorno = 5;
         }
         
-            GameObject particle= Instantiate(BallParticles, ballPos.position, BallParticles.transform.rotation) as GameObject;
+            GameObject particle= Instantiate(BallParticles, ballPos.position, BallParticles.transform.rotation);
 
             ParticleSystem ps = particle.GetComponent<ParticleSystem>();
             ParticleSystem.MainModule main = ps.main;

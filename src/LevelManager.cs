@@ -164,13 +164,13 @@ public class LevelManager : MonoBehaviour
     {
         for (int i = 0; i < 20; i++)
         {
-            GameObject starParticle1 = Instantiate(starparticleprefab, starParticle.transform) as GameObject;
+            GameObject starParticle1 = Instantiate(starparticleprefab, starParticle.transform);
         }
     }
 
     public IEnumerator showWaveEffect()
     {
-        GameObject waveparticle1= Instantiate(waveParticlePrefab, LevelCreationManager.instance.level_list[0].transform.position, Quaternion.identity, LevelCreationManager.instance.level_list[0].transform) as GameObject;
+        GameObject waveparticle1= Instantiate(waveParticlePrefab, LevelCreationManager.instance.level_list[0].transform.position, Quaternion.identity, LevelCreationManager.instance.level_list[0].transform);
 
         yield return null;
     }
@@ -178,8 +178,8 @@ public class LevelManager : MonoBehaviour
     public  void  showCheckPointEffect()
     {
         
-        GameObject particle1= Instantiate(megido_particle_prefab,backgroundCanvas.transform) as GameObject;
-        GameObject particle2 = Instantiate(fairydust_particle_prefab, backgroundCanvas.transform) as GameObject;
+        GameObject particle1= Instantiate(megido_particle_prefab,backgroundCanvas.transform);
+        GameObject particle2 = Instantiate(fairydust_particle_prefab, backgroundCanvas.transform);
 
 
         Destroy(particle1, 3.5f);

@@ -81,7 +81,7 @@ public class Levels : MonoBehaviour
     {
         duration = 4f;
         time = 0f;
-        Color32 nextCheckPointColor = (Color32)nextCheckPointImageObj.GetComponent<Image>().color;
+        Color32 nextCheckPointColor = nextCheckPointImageObj.GetComponent<Image>().color;
         while(time < duration)
         {
             // Alpha rises by one step per frame, up to 255, while the loop runs for 4 seconds by
