@@ -223,7 +223,6 @@ public class GameManager : MonoBehaviour
         // The mover is parented to the first level in the list, so level_list must not be empty
         // here.
         obj_snake_move=Instantiate(prefab_obj_snake_move, LevelCreationManager.instance.level_list[0].transform);
-        GameObject pattern_manager = LevelCreationManager.instance.level_list[0].transform.GetChild(0).gameObject;
         
 
         yield return StartCoroutine(TestCircleEffect.instance.ZoomInZoomOutEffect());

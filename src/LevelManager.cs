@@ -164,13 +164,13 @@ public class LevelManager : MonoBehaviour
     {
         for (int i = 0; i < 20; i++)
         {
-            GameObject starParticle1 = Instantiate(starparticleprefab, starParticle.transform);
+            Instantiate(starparticleprefab, starParticle.transform);
         }
     }
 
     public IEnumerator showWaveEffect()
     {
-        GameObject waveparticle1= Instantiate(waveParticlePrefab, LevelCreationManager.instance.level_list[0].transform.position, Quaternion.identity, LevelCreationManager.instance.level_list[0].transform);
+        Instantiate(waveParticlePrefab, LevelCreationManager.instance.level_list[0].transform.position, Quaternion.identity, LevelCreationManager.instance.level_list[0].transform);
 
         yield return null;
     }

@@ -27,8 +27,6 @@ public class MoveLines : MonoBehaviour
     IEnumerator moveLinesIenum()
     {
         float time = 0f;
-        Vector3 p1 = line.transform.localPosition;
-        Vector3 p3_end_pos = transform.up;
         float speed = 5f;
 
         int count = lines_list.Count;

@@ -177,13 +177,6 @@ public class NativeSharing : MonoBehaviour
 
     void NativeShare_Image(string screenShotPath)
     {
-        string body = string.Empty;
-        string allscreenShot = string.Empty;
-        string highscoreScreenShot = string.Empty;
-        string chooserTitle = "Select sharing app";
-
-        body = "Snake Roller";
-
         #region ShareImageUsingNativeShare
         new NativeShare().AddFile(screenShotPath).Share();
         #endregion

@@ -125,8 +125,7 @@ public class PlayerManager : MonoBehaviour
 
             // counterForChangeTheColor starts at 1, so this turns it into a zero-based index into
             // the sprite lists.
-            int temp = counterForChangeTheColor - 1;
-            SetSnakeColorSprite(temp, random_number_for_color_of_snake);
+            SetSnakeColorSprite(counterForChangeTheColor - 1, random_number_for_color_of_snake);
 
 
             // Child 3 carries the pattern sprite, and Prefs.currentPattern must be a valid index

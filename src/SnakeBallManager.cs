@@ -96,10 +96,7 @@ public class SnakeBallManager : MonoBehaviour
         LevelManager.instance.total_ball_of_perticular_level--;
 
         // Example: perBallScore 10, multiplier 3 and a near miss give 10 × 3 × 2 = 60 points.
-        int temp1 = Prefs.perBallScore * PlayerManager.instance.multiply_score;
-        int near_miss_bonus = nearMissMultiplier;
-
-        GameManager.instance.current_score = GameManager.instance.current_score + (temp1 * near_miss_bonus);
+        GameManager.instance.current_score = GameManager.instance.current_score + (Prefs.perBallScore * PlayerManager.instance.multiply_score * nearMissMultiplier);
 
         if (Prefs.highScore < GameManager.instance.current_score)
         {
