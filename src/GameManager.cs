@@ -80,16 +80,16 @@ public class GameManager : MonoBehaviour
     {
         // The checkpoint count is wrapped by the obstacle colour list but indexes the background
         // list, so both lists need the same length. For example, 7 checkpoints with 5 entries
-        // gives a = 2 and b = 3.
-        int a = Prefs.counterOfCheckPoint % Levels.instance.color_of_obstacle_list.Count;
-        int b = a + 1;
+        // gives current_background_image = 2 and next_background_image = 3.
+        int current_background_image = Prefs.counterOfCheckPoint % Levels.instance.color_of_obstacle_list.Count;
+        int next_background_image = current_background_image + 1;
         // On the last background, the next-checkpoint preview wraps to the first image.
-        if (a == Levels.instance.background_image_list.Count-1)
+        if (current_background_image == Levels.instance.background_image_list.Count-1)
         {
-            b = 0;
+            next_background_image = 0;
         }
-        BackGroundImage.GetComponent<Image>().sprite = Levels.instance.background_image_list[a];
-        NextCheckPointBackGroundImage.GetComponent<Image>().sprite = Levels.instance.background_image_list[b];
+        BackGroundImage.GetComponent<Image>().sprite = Levels.instance.background_image_list[current_background_image];
+        NextCheckPointBackGroundImage.GetComponent<Image>().sprite = Levels.instance.background_image_list[next_background_image];
         StartCoroutine(callGameAnalyticsStartEvent());
         print("is_internet on.."+AppQuit.instance.is_internet_on);
         // The rate popup opens only on the second launch, and only when online and not yet rated.

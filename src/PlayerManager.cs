@@ -167,41 +167,41 @@ public class PlayerManager : MonoBehaviour
     /// always differs per case from the rings; current_color_of_snake uses 0 blue, 1 purple, 2 red,
     /// 3 green.
     /// </summary>
-    private void SetSnakeColorSprite(int temp, int random_number_for_color_of_snake)
+    private void SetSnakeColorSprite(int spriteIndex, int random_number_for_color_of_snake)
     {
         switch (index_of_obstacle_color)
         {
             case 0:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
             case 1:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 break;
@@ -210,17 +210,17 @@ public class PlayerManager : MonoBehaviour
             case 2:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 break;
@@ -229,17 +229,17 @@ public class PlayerManager : MonoBehaviour
             case 3:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
@@ -248,17 +248,17 @@ public class PlayerManager : MonoBehaviour
             case 4:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
@@ -266,17 +266,17 @@ public class PlayerManager : MonoBehaviour
             case 5:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; //blue
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
@@ -284,17 +284,17 @@ public class PlayerManager : MonoBehaviour
             case 6:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
@@ -302,17 +302,17 @@ public class PlayerManager : MonoBehaviour
             case 7:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = greenColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 3; //green
                 }
                 break;
@@ -320,17 +320,17 @@ public class PlayerManager : MonoBehaviour
             case 8:
                 if (random_number_for_color_of_snake.Equals(0))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = redColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 2; //red
                 }
                 else if (random_number_for_color_of_snake.Equals(1))
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = blueColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 0; // blue
                 }
                 else
                 {
-                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[temp];
+                    snakePlayer.GetComponent<SpriteRenderer>().sprite = purpleColorSnakeSpriteList[spriteIndex];
                     current_color_of_snake = 1; //purple
                 }
                 break;
