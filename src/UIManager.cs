@@ -527,10 +527,9 @@ public class UIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Despite its name, this sets every select button back to the unselected sprite before one is
-    /// marked selected.
+    /// Sets every select button back to the unselected sprite before one is marked selected.
     /// </summary>
-    void enableAlphaOfSelectedImage()
+    void resetSelectButtonSprites()
     {
         selectButton0.GetComponent<Image>().sprite = select;
         selectButton1.GetComponent<Image>().sprite = select;
@@ -544,7 +543,7 @@ public class UIManager : MonoBehaviour {
     /// Makes every select button tappable again; each select handler then blocks only the chosen
     /// one so it cannot be picked twice.
     /// </summary>
-    void enableAllReycast()
+    void enableAllRaycast()
     {
         selectButton0.GetComponent<Image>().raycastTarget = true;
         selectButton1.GetComponent<Image>().raycastTarget = true;
@@ -557,23 +556,23 @@ public class UIManager : MonoBehaviour {
 
     /// <summary>
     /// The order matters: reset all sprites, mark this one, reopen all taps, then block this one;
-    /// doing the block before enableAllReycast would undo it.
+    /// doing the block before enableAllRaycast would undo it.
     /// </summary>
     public void clickOnpattern0Select()
     {
         Prefs.currentPattern = 0;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton0.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton0.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
     }
     public void clickOnpattern1Select()
     {
         Prefs.currentPattern = 1;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton1.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton1.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
 
@@ -581,36 +580,36 @@ public class UIManager : MonoBehaviour {
     public void clickOnpattern2Select()
     {
         Prefs.currentPattern = 2;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton2.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton2.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
     }
     public void clickOnpattern3Select()
     {
         Prefs.currentPattern = 3;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton3.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton3.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
     }
     public void clickOnpattern4Select()
     {
         Prefs.currentPattern = 4;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton4.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton4.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
     }
     public void clickOnpattern5Select()
     {
         Prefs.currentPattern = 5;
-        enableAlphaOfSelectedImage();
+        resetSelectButtonSprites();
         selectButton5.GetComponent<Image>().sprite = selected;
-        enableAllReycast();
+        enableAllRaycast();
         selectButton5.GetComponent<Image>().raycastTarget = false;
         AudioManager.instance.PlaySound(Sounds.buttonClick);
     }
